@@ -1,0 +1,6 @@
+namespace Zalvotia.Ics.ProjectManagement.Localization
+{
+    public class ProjectManagementResource
+    {
+    }
+}

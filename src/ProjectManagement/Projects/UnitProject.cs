@@ -1,0 +1,13 @@
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.ProjectManagement.Projects
+{
+    public class UnitProject : AggregateRoot<Guid>
+    {
+        public Guid? TenantId { get; set; }
+        public string SysNo { get; set; }
+        public Guid ProjectId { get; set; }
+        public string Code { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -62,12 +62,12 @@ namespace Zalvotia.Ics.ProjectManagement.Permissions
                 projectInfoDefinition.AddChild("ProjectManagement.ProjectInfo.Update." + config.Name, L2("Permission:Update"));
                 projectInfoDefinition.AddChild("ProjectManagement.ProjectInfo.Delete." + config.Name, L2("Permission:Delete"));
 
-                var unitProjectDefinition = myGroup.AddPermission("ProjectManagement.UnitProject." + config.Name, L("Permission:UnitProject"));
+                var unitProjectDefinition = myGroup.AddPermission("ProjectManagement.UnitProject." + config.Name, L2("Permission:UnitProject"));
                 unitProjectDefinition.AddChild("ProjectManagement.UnitProject.Create." + config.Name, L2("Permission:Create"));
                 unitProjectDefinition.AddChild("ProjectManagement.UnitProject.Update." + config.Name, L2("Permission:Update"));
                 unitProjectDefinition.AddChild("ProjectManagement.UnitProject.Delete." + config.Name, L2("Permission:Delete"));
 
-                var partProjectDefinition = myGroup.AddPermission("ProjectManagement.PartProject." + config.Name, L("Permission:PartProject"));
+                var partProjectDefinition = myGroup.AddPermission("ProjectManagement.PartProject." + config.Name, L2("Permission:PartProject"));
                 partProjectDefinition.AddChild("ProjectManagement.PartProject.Create." + config.Name, L2("Permission:Create"));
                 partProjectDefinition.AddChild("ProjectManagement.PartProject.Update." + config.Name, L2("Permission:Update"));
                 partProjectDefinition.AddChild("ProjectManagement.PartProject.Delete." + config.Name, L2("Permission:Delete"));
